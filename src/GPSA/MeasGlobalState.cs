@@ -92,6 +92,30 @@ namespace Agilent.SA.GPSA {
 		}
 		#endregion
 
+		#region Public Types
+		/// <summary>
+		/// The :UNIT:POWer choices: each has the value of the AntennaAmplitudeUnit of the same name;
+		/// ALL, the initial value of the SCPI data element, is no unit.
+		/// </summary>
+		public enum AmplitudeUnitPower {
+			DBM = (int)AntennaAmplitudeUnit.DBM,
+			DBMV = (int)AntennaAmplitudeUnit.DBMV,
+			DBUV = (int)AntennaAmplitudeUnit.DBUV,
+			DBUA = (int)AntennaAmplitudeUnit.DBUA,
+			DBUVM = (int)AntennaAmplitudeUnit.DBUVM,
+			DBMVM = (int)AntennaAmplitudeUnit.DBMVM,
+			DBMINUSDBUV = (int)AntennaAmplitudeUnit.DBMINUSDBUV,
+			DBMV_1K = (int)AntennaAmplitudeUnit.DBMV_1K,
+			DBMV_10K = (int)AntennaAmplitudeUnit.DBMV_10K,
+			DBMHZ = (int)AntennaAmplitudeUnit.DBMHZ,
+			DB = (int)AntennaAmplitudeUnit.DB,
+			V = (int)AntennaAmplitudeUnit.V,
+			W = (int)AntennaAmplitudeUnit.W,
+			A = (int)AntennaAmplitudeUnit.A,
+			NA = (int)AntennaAmplitudeUnit.NA,
+			ALL = -1
+		}
+		#endregion
 	}
 	#endregion
 }

@@ -4,6 +4,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.SHAZAMAppTypes;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
+using ResourceCatalog = Agilent.SA.Application.ResourceCatalog;
 using System;
 
 namespace Agilent.SA.GPSA.Deps

@@ -20,6 +20,7 @@ using Agilent.SA.Measurements;
 
 namespace Agilent.SA.GPSA
 {
+	using Common = Agilent.SA.Application.ResourceCatalog.files.Common;
 	/// <summary>
 	/// Summary description for ModeSetupPanelContainer.
 	/// </summary>
