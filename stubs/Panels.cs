@@ -15,7 +15,7 @@ namespace Agilent.SA.Application
 		public SoftKey(string text)
 		{
 			Text = text;
-			Size = new Size(150, 36);
+			Size = new Size(140, 36);
 		}
 
 		public SoftPanel BranchContext { get; set; }
