@@ -11,6 +11,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
+using CommonResources = Agilent.SA.Application.ResourceCatalog.files.Common.CommonResources;
 
 namespace Agilent.SA.Application
 {
@@ -223,17 +224,17 @@ namespace Agilent.SA.Application
 	{
 		public static string GetMessage(Enum key)
 		{
-			switch ((ResourceCatalog.files.Common.CommonResources)key)
+			switch ((CommonResources)key)
 			{
-				case ResourceCatalog.files.Common.CommonResources.IDS_ERROR_NOT_APPLICABLE_FOR_CURRENT_SETTINGS:
+				case CommonResources.IDS_ERROR_NOT_APPLICABLE_FOR_CURRENT_SETTINGS:
 					return "Not applicable for current settings";
-				case ResourceCatalog.files.Common.CommonResources.IDS_ERROR_UNAVAILABLE_LICENSE_NEEDED_WITH_PARAM:
+				case CommonResources.IDS_ERROR_UNAVAILABLE_LICENSE_NEEDED_WITH_PARAM:
 					return "Unavailable; a license is needed for {0}";
-				case ResourceCatalog.files.Common.CommonResources.IDS_ERROR_PROPERTY_DISABLED_AS_IN_ZERO_SPAN:
+				case CommonResources.IDS_ERROR_PROPERTY_DISABLED_AS_IN_ZERO_SPAN:
 					return "Not available in zero span";
-				case ResourceCatalog.files.Common.CommonResources.AntennaFactorEnabledWarningMsg:
+				case CommonResources.AntennaFactorEnabledWarningMsg:
 					return "Y axis unit is set by the antenna factor";
-				case ResourceCatalog.files.Common.CommonResources.AntennaFactorDisabledWarningMsg:
+				case CommonResources.AntennaFactorDisabledWarningMsg:
 					return "Unit needs an antenna factor";
 				default:
 					return "Not available for this instrument model";

@@ -72,15 +72,16 @@ namespace Agilent.Sa.SystemBase
 			AddFrontPanelKey(frontPanel, "Meas", _theAppView.ShowMeasurePanel);
 			AddFrontPanelKey(frontPanel, "Mode Setup", _theAppView.ProcessModeSetup);
 			AddFrontPanelKey(frontPanel, "Save", () => _theAppView.PanelBase.SetContext(m_savePanel));
-			AddFrontPanelKey(frontPanel, "Recall", () => _theAppView.PanelBase.SetContext(_theAppView.PanelBase.AppPanelProvider[typeof(RecallPanel)]));
+			AppPanelProvider provider = _theAppView.PanelBase.AppPanelProvider;
+			SoftPanel recallPanel = provider[typeof(RecallPanel)];
+			AddFrontPanelKey(frontPanel, "Recall", () => _theAppView.PanelBase.SetContext(recallPanel));
 			Controls.Add(frontPanel);
 
-			AppPanelProvider provider = _theAppView.PanelBase.AppPanelProvider;
 			SaveRecallService saveRecall = InstrumentServiceProvider.GetService<SaveRecallService>();
 			AddBranchKey(m_savePanel, provider[typeof(ExportTracePanel)]);
 			saveRecall.GetPanels(SaveRecallPanelType.Save, name).ForEach(p => AddBranchKey(m_savePanel, p));
-			AddBranchKey(provider[typeof(RecallPanel)], provider[typeof(ImportTracePanel)]);
-			saveRecall.GetPanels(SaveRecallPanelType.Recall, name).ForEach(p => AddBranchKey(provider[typeof(RecallPanel)], p));
+			AddBranchKey(recallPanel, provider[typeof(ImportTracePanel)]);
+			saveRecall.GetPanels(SaveRecallPanelType.Recall, name).ForEach(p => AddBranchKey(recallPanel, p));
 		}
 
 		protected virtual void CreateView() { }
