@@ -111,11 +111,15 @@ namespace Gpsa.Tests
 		{
 			using (RunningProgram program = new RunningProgram())
 			{
+				// a second application (RTSA shares this code) keeps its own state
+				GPSAApplication rtsa = new GPSAApplication { Name = "RTSA" };
+				rtsa.Initialize();
 				Assert.Null(program.Scpi(":UNIT:POWer DBUV"));
 				Assert.Equal("DBUV", program.Scpi(":UNIT:POW?"));
 				Assert.Equal(AntennaAmplitudeUnit.DBUV, program.Get<IAmplitudeUnitParameter>("Y Axis Unit").Value);
 				Assert.Equal(AntennaAmplitudeUnit.DBUV, program.Get<IAmplitudeUnitParameter>("SourceAmplitudeUnit").Value);
 				Assert.Equal(AntennaAmplitudeUnit.DBUV, program.Get<IAmplitudeUnitParameter>("LogYAxisUnits").Value);
+				Assert.Equal(AntennaAmplitudeUnit.DBM, rtsa.DataDictionary.SafeGet<IAmplitudeUnitParameter>("SourceAmplitudeUnit").Value);
 			}
 		}
 

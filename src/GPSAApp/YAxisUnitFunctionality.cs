@@ -11,7 +11,7 @@ namespace Agilent.SA.GPSA {
     public class YAxisUnitsFunctionality {
         private IAmplitudeUnitParameter m_units;
         private IAmplitudeUnitParameter m_logYAxisUnit;
-        private static IDataDictionary m_state;
+        private IDataDictionary m_state;
         private IAmplitudeParameter parameterForUnitConversion;
 
         public YAxisUnitsFunctionality(IDataDictionary state, Agilent.SA.Application.EventConnectionManager mgr) {
