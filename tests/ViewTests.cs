@@ -134,6 +134,13 @@ namespace Gpsa.Tests
 				program.Press("BandB");
 				Assert.Equal(CisprPresets.BandB, program.Get<IEnumParameter>(Names.CisprPreset).Value);
 				Assert.IsType<CisprPresetPanel>(program.Panel);
+
+				// a model without EMC support disables the EMC standard: its softkeys do not set it
+				program.Get<IEnumParameter>(Names.EmcStandard).Enabled = false;
+				program.Press("Mode Setup");
+				program.Press("EMC Std");
+				program.Press("CISPR");
+				Assert.Equal(EmcStandard.Off, program.Get<IEnumParameter>(Names.EmcStandard).Value);
 			}
 		}
 	}

@@ -135,11 +135,12 @@ namespace Agilent.SA.GPSA
 		}
 
 		/// <summary>
-		/// Adds a softkey that selects the value in the parameter.
+		/// Adds a softkey that selects the value in the parameter; it is disabled while the parameter is.
 		/// </summary>
 		internal static SoftKey AddChoice(SoftPanel panel, string text, IEnumParameter parameter, object value)
 		{
 			SoftKey key = panel.AddKey(text);
+			key.Enabled = parameter.Enabled;
 			key.Click += delegate { parameter.Value = value; };
 			return key;
 		}
