@@ -23,8 +23,8 @@ namespace Agilent.SA.GPSA {
         }
 
         private void YUnit_ValueChanged(object sender, EventArgs e) {
-            var amplitudeunit = m_state.SafeGet<IAmplitudeUnitParameter>("SourceAmplitudeUnit");
-            amplitudeunit.Value = m_units.Value;
+            var sourceAmplitudeUnit = m_state.SafeGet<IAmplitudeUnitParameter>("SourceAmplitudeUnit");
+            sourceAmplitudeUnit.Value = m_units.Value;
          
         }
 
@@ -32,11 +32,11 @@ namespace Agilent.SA.GPSA {
             EnumDataElement allAmplitudeUnit = new EnumDataElement(YAxisUnitsStateFactory.AmplitudeUnitPower.ALL);
             EnumParameter allAmplitudeUnitParameter = new EnumParameter(allAmplitudeUnit);
 
-            CommandUIAction setCommand = new CommandUIAction(new YAxisUnitsFunctionality.SetUnitPowerDelegate(this.SetUnitPower), null, new IScpiSetting[1] {
+            CommandUIAction setAction = new CommandUIAction(new YAxisUnitsFunctionality.SetUnitPowerDelegate(this.SetUnitPower), null, new IScpiSetting[1] {
                 allAmplitudeUnit
             });
-            ScpiCommand anotherCommand = new ScpiCommand(new ScpiParameter[1] {
-                    allAmplitudeUnitParameter }, setCommand);
+            ScpiCommand setCommand = new ScpiCommand(new ScpiParameter[1] {
+                    allAmplitudeUnitParameter }, setAction);
 
             EnumDataElement enumDataElement = new EnumDataElement(AntennaAmplitudeUnit.DBM);
             EnumParameter returntype = new EnumParameter(enumDataElement);
@@ -45,12 +45,11 @@ namespace Agilent.SA.GPSA {
             ScpiQuery getQuery = new ScpiQuery(null, getAction, new ScpiParameter[1] {
                 returntype
             });
-            ScpiNode betNode = theTree.FindNode("UNIT");
-            bool flag = betNode == null;
-            if (flag) {
-                betNode = theTree.AddNodeToRoot("UNIT");
+            ScpiNode unitNode = theTree.FindNode("UNIT");
+            if (unitNode == null) {
+                unitNode = theTree.AddNodeToRoot("UNIT");
             }
-            betNode.AddChild("POWer", anotherCommand, getQuery);
+            unitNode.AddChild("POWer", setCommand, getQuery);
         }
 
         private void SetUnitPower(YAxisUnitsStateFactory.AmplitudeUnitPower unit) {
@@ -65,7 +64,6 @@ namespace Agilent.SA.GPSA {
          }
 
         private AntennaAmplitudeUnit GetUnitPower() {
-            var ampcorAntennaUnit = m_state["AmpcorAntennaUnit"] as IEnumParameter;
             var ampcorAntennaFactorState = m_state.SafeGet<IEnumParameter>("AmpcorAntennaFactorState");
             if ((AntennaUnit)ampcorAntennaFactorState.Value == AntennaUnit.ANTENNA_DBUA) {
                 return AntennaAmplitudeUnit.NA;
