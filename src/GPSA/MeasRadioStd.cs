@@ -396,9 +396,8 @@ namespace Agilent.SA.GPSA
 
 		public ArrayList GetValidMeas()
 		{
-			RadioStandard RadioStd = (RadioStandard)((IDataObject)m_RadioStd).Value;
-			ArrayList Meas = (ArrayList)m_RadioStdKeyTable[RadioStd];
-			return Meas;
+			RadioStandard radioStd = (RadioStandard)m_RadioStd.Value;
+			return (ArrayList)m_RadioStdKeyTable[radioStd];
 
 		}
 

@@ -53,7 +53,7 @@ namespace Agilent.SA.GPSA.Deps
 
                 if ((AntennaUnit)m_antennaFactorState.Value == AntennaUnit.ANTENNA_NA)
                 {
-                    if (m_scaleType == null || m_linUnit == null || (ScaleType)((IDataObject)m_scaleType).Value == ScaleType.LOG)
+                    if (m_scaleType == null || m_linUnit == null || (ScaleType)m_scaleType.Value == ScaleType.LOG)
                     {
                         m_logUnit.Value = m_yaxisUnit.Value;
                     }
@@ -67,8 +67,6 @@ namespace Agilent.SA.GPSA.Deps
 
         public void UnitEnumEnableToggle(bool value, string message)
         {
-            var unitEnum = m_antennaFactorState.Value;
-            
             m_yaxisUnit.GetEnumMemberInfo(AntennaAmplitudeUnit.DBUVM).Enabled = value;
             m_yaxisUnit.GetEnumMemberInfo(AntennaAmplitudeUnit.DBMINUSDBUV).Enabled = value;
             m_yaxisUnit.GetEnumMemberInfo(AntennaAmplitudeUnit.NA).Enabled = value;
@@ -85,8 +83,6 @@ namespace Agilent.SA.GPSA.Deps
 
         private void AntennaUnitsEnableToggle(bool value, string message)
         {
-            var unitEnum = m_antennaFactorState.Value;
-
             if ((!value && m_yaxisUnit.DefaultValue != AntennaAmplitudeUnit.DB) || value)
             {
                 m_yaxisUnit.GetEnumMemberInfo(AntennaAmplitudeUnit.DB).Enabled = value;
@@ -177,7 +173,7 @@ namespace Agilent.SA.GPSA.Deps
                 }
 
                 GetCurrMeasScaleType();
-                if (m_scaleType == null || m_linUnit == null || (ScaleType)((IDataObject)m_scaleType).Value == ScaleType.LOG)
+                if (m_scaleType == null || m_linUnit == null || (ScaleType)m_scaleType.Value == ScaleType.LOG)
                 {
                     m_yaxisUnit.Value = m_logUnit.Value;
                 }
