@@ -72,12 +72,12 @@ namespace Agilent.SA.GPSA
         protected virtual void InitializeDefaultGpsaView()
         {
             // make GpsaMeasViewContainer for the current measurement
-            IMeasurement ipowerSetsView = Application.CurrentMeasurement;
-            m_gpsaMeasViewContainer = new GpsaMeasViewContainer(ipowerSetsView, this);
+            IMeasurement gpsaMeasurement = Application.CurrentMeasurement;
+            m_gpsaMeasViewContainer = new GpsaMeasViewContainer(gpsaMeasurement, this);
             // initialize with this one
             _currentMeasView = m_gpsaMeasViewContainer;
             // Add() it to my dictionary, call internal for that
-            AddView(ipowerSetsView, _currentMeasView);
+            AddView(gpsaMeasurement, _currentMeasView);
         }
         protected virtual void AddViewsToGpsaAppDisplay()
         {
@@ -100,22 +100,22 @@ namespace Agilent.SA.GPSA
         private void AddSaveRecallStuff(IMeasurement imeas)
         {
             GPSAMeasurement gmeas = imeas as GPSAMeasurement;
-            SoftPanel expTfp = new ExportTracePanel();
-            PanelBase.AppPanelProvider.Add(expTfp);
+            SoftPanel exportPanel = new ExportTracePanel();
+            PanelBase.AppPanelProvider.Add(exportPanel);
             // for saving data as extension .sa2
-            expTfp = new GPSAExportDataPanel(DataDictionary, _application);
+            exportPanel = new GPSAExportDataPanel(DataDictionary, _application);
 
             // Registering App Panel
             ISaveRecallUI saveRecall = InstrumentServiceProvider.GetService<ISaveRecallService>() as ISaveRecallUI;
-            saveRecall.Register(SaveRecallPanelType.Save, _application.Name, expTfp);
+            saveRecall.Register(SaveRecallPanelType.Save, _application.Name, exportPanel);
 
             // allows import from the xml trace files
-            SoftPanel importTp = new ImportTracePanel();
-            PanelBase.AppPanelProvider.Add(importTp);
+            SoftPanel importPanel = new ImportTracePanel();
+            PanelBase.AppPanelProvider.Add(importPanel);
             // allows import from the sa2 files
-            importTp = new GPSAImportDataPanel(DataDictionary, _application, gmeas);
-            saveRecall.Register(SaveRecallPanelType.Recall, _application.Name, importTp);
-            importTp.ActiveContext += OnImportPanelActiveContext;
+            importPanel = new GPSAImportDataPanel(DataDictionary, _application, gmeas);
+            saveRecall.Register(SaveRecallPanelType.Recall, _application.Name, importPanel);
+            importPanel.ActiveContext += OnImportPanelActiveContext;
         }
 
         #endregion
