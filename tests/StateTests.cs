@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Gpsa.Tests
 {
-	/// <summary>Jobs 5 to 10: the mode setup state, sharing, radio standards and Y axis units.</summary>
+	/// <summary>The mode setup state, sharing, radio standards and Y axis units.</summary>
 	public class StateTests
 	{
 		private const string Illegal = "-224,\"Illegal parameter value\"";

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Gpsa.Tests
 {
-	/// <summary>Jobs 1 to 4: the window, measurement views, Save/Recall and Mode Setup.</summary>
+	/// <summary>The window, measurement views, Save/Recall and Mode Setup.</summary>
 	public class ViewTests
 	{
 		[Fact]
